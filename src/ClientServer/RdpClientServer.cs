@@ -1,14 +1,11 @@
 using System;
 using System.Linq;
-using ShellLib;
 using jalnoVex.ClientServer.Enums;
 using jalnoVex.Utils;
 using rdptest0;
 using MSTSCLib;
 using AxMSTSCLib;
-using jalnoVex.Exceptions;
 using System.Windows.Forms;
-using jalnoVex.Component;
 using vJiGl01UUJfXfNWas3;
 
 namespace jalnoVex.ClientServer
@@ -16,6 +13,11 @@ namespace jalnoVex.ClientServer
     internal class RdpClientServer : IClientServer
     {
         private readonly AxMsRdpClient7NotSafeForScripting _rdpClient;
+
+        public RdpClientServer(AxMsRdpClient7NotSafeForScripting rdpClient)
+        {
+            _rdpClient = rdpClient;
+        }
 
         public void Connect()
         {
@@ -161,7 +163,7 @@ namespace jalnoVex.ClientServer
             }
             catch (Exception ex)
             {
-                LogUtils.WriteLog(ex, "-[C# RDP] 显示性能初始化：");
+                LogUtils.WriteLog(ex, "-[C# RDP] 磁盘映射初始化：");
                 return false;
             }
             return true;
