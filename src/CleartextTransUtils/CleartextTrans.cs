@@ -11,7 +11,7 @@ namespace jalnoVex.CleartextTransUtils
 		/// </summary>
 		public static string ToBase64Str(string Str)
 		{
-			byte[] result = Encoding.Default.GetBytes(Str);
+			byte[] result = Encoding.UTF8.GetBytes(Str);
 			return Convert.ToBase64String(result);
 		}
 
