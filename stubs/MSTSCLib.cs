@@ -50,6 +50,16 @@ namespace MSTSCLib
 		IMsRdpDriveCollection DriveCollection { get; }
 	}
 
+	public interface IMsRdpClientNonScriptable7
+	{
+		IMsRdpCameraRedirConfigCollection CameraRedirConfigCollection { get; }
+	}
+
+	public interface IMsRdpCameraRedirConfigCollection
+	{
+		bool RedirectByDefault { get; set; }
+	}
+
 	public interface IMsRdpDriveCollection
 	{
 		uint DriveCount { get; }
@@ -75,7 +85,7 @@ namespace AxMSTSCLib
 	/// The control is itself the state behind AdvancedSettings7, AdvancedSettings8, SecuredSettings2 and
 	/// GetOcx(), and shows its connection state as its text.
 	/// </summary>
-	public class AxMsRdpClient7NotSafeForScripting : Label, IMsRdpClientAdvancedSettings7, IMsRdpClientSecuredSettings, IMsTscNonScriptable, IMsRdpClientNonScriptable5, IMsRdpDriveCollection
+	public class AxMsRdpClient7NotSafeForScripting : Label, IMsRdpClientAdvancedSettings7, IMsRdpClientSecuredSettings, IMsTscNonScriptable, IMsRdpClientNonScriptable5, IMsRdpDriveCollection, IMsRdpClientNonScriptable7, IMsRdpCameraRedirConfigCollection
 	{
 		private TcpClient _connection;
 
@@ -112,6 +122,8 @@ namespace AxMSTSCLib
 		public bool UseMultimon { get; set; }
 		public IMsRdpDriveCollection DriveCollection => this;
 		public uint DriveCount => (uint)Drives.Count;
+		public IMsRdpCameraRedirConfigCollection CameraRedirConfigCollection => this;
+		public bool RedirectByDefault { get; set; }
 
 		public IMsRdpDrive get_DriveByIndex(uint index)
 		{

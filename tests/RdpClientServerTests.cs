@@ -83,6 +83,13 @@ namespace tests
 		}
 
 		[Fact]
+		public void EnableCamereRedirectsCamerasByDefault()
+		{
+			_clientServer.EnableCamere();
+			Assert.True(((IMsRdpClientNonScriptable7)_rdpClient.GetOcx()).CameraRedirConfigCollection.RedirectByDefault);
+		}
+
+		[Fact]
 		public void ConnectReachesTheServer()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

@@ -88,7 +88,7 @@ namespace jalnoVex.ClientServer
 
         public void EnableCamere()
         {
-
+            ((IMsRdpClientNonScriptable7)_rdpClient.GetOcx()).CameraRedirConfigCollection.RedirectByDefault = true;
         }
 
 
