@@ -31,15 +31,16 @@ namespace tests
 		{
 			_clientServer.Initialize();
 			IMsRdpClientAdvancedSettings7 settings = _rdpClient.AdvancedSettings8;
+			bool[] Redirections() => new[] { settings.AudioCaptureRedirectionMode, settings.RedirectPrinters, settings.RedirectPorts, settings.RedirectSmartCards, settings.RedirectPOSDevices, settings.RedirectDirectX, _rdpClient.UseMultimon };
 			Assert.Equal(new object[] { "127.0.0.1", "user", 3389, "secret", "secret", 24, 0 }, new object[] { _rdpClient.Server, _rdpClient.UserName, settings.RDPPort, settings.ClearTextPassword, ((IMsTscNonScriptable)_rdpClient.GetOcx()).ClearTextPassword, _rdpClient.ColorDepth, settings.BitmapPeristence });
-			Assert.DoesNotContain(true, new[] { settings.AudioCaptureRedirectionMode, settings.RedirectPrinters, settings.RedirectPorts, settings.RedirectSmartCards, settings.RedirectPOSDevices, settings.RedirectDirectX, _rdpClient.UseMultimon });
+			Assert.DoesNotContain(true, Redirections());
 			string connectingText = _rdpClient.ConnectingText;
 
 			Program.rdpParams.PersistentBitmapCaching = Program.rdpParams.AudioCaptureMode = Program.rdpParams.PrinterMode = Program.screenExtend = true;
 			Program.rdpParams.strLang = "3081";
 			_clientServer.Initialize();
 			Assert.Equal(1, settings.BitmapPeristence);
-			Assert.DoesNotContain(false, new[] { settings.AudioCaptureRedirectionMode, settings.RedirectPrinters, settings.RedirectPorts, settings.RedirectSmartCards, settings.RedirectPOSDevices, settings.RedirectDirectX, _rdpClient.UseMultimon });
+			Assert.DoesNotContain(false, Redirections());
 			Assert.Contains("127.0.0.1", connectingText);
 			Assert.Contains("127.0.0.1", _rdpClient.ConnectingText);
 			Assert.NotEqual(connectingText, _rdpClient.ConnectingText);
