@@ -43,7 +43,7 @@ namespace jalnoVex.ClientServer
             _rdpClient.AdvancedSettings7.BitmapPeristence = (rdptest0.Program.rdpParams.PersistentBitmapCaching ? 1 : 0);
             _rdpClient.AdvancedSettings7.DisplayConnectionBar = true;
             _rdpClient.AdvancedSettings7.MaxReconnectAttempts = 5;
-            ((IMsRdpClientAdvancedSettings6)_rdpClient.AdvancedSettings7).MinutesToIdleTimeout = 3;
+            _rdpClient.AdvancedSettings7.MinutesToIdleTimeout = 3;
             _rdpClient.AdvancedSettings7.EnableCredSspSupport = true;
             _rdpClient.AdvancedSettings7.ClearTextPassword = rdptest0.Program.rdpParams.password;
             _rdpClient.ColorDepth = rdptest0.Program.rdpParams.colorDepth;
@@ -58,8 +58,8 @@ namespace jalnoVex.ClientServer
             //打印机，智能卡都必须加这个参数；
             if (Program.rdpParams.PrinterMode)
             {
-                ((IMsRdpClientAdvancedSettings7)_rdpClient.AdvancedSettings8).RedirectPrinters = Program.rdpParams.PrinterMode;
-                ((IMsRdpClientAdvancedSettings7)_rdpClient.AdvancedSettings8).RedirectPorts = Program.rdpParams.PrinterMode;
+                _rdpClient.AdvancedSettings8.RedirectPrinters = Program.rdpParams.PrinterMode;
+                _rdpClient.AdvancedSettings8.RedirectPorts = Program.rdpParams.PrinterMode;
                 _rdpClient.AdvancedSettings8.RedirectSmartCards = Program.rdpParams.PrinterMode;
                 _rdpClient.AdvancedSettings8.RedirectPOSDevices = Program.rdpParams.PrinterMode;
                 _rdpClient.AdvancedSettings8.RedirectDirectX = Program.rdpParams.PrinterMode;
@@ -132,7 +132,7 @@ namespace jalnoVex.ClientServer
                         num += 256;
                         break;
                 }
-                ((IMsRdpClientAdvancedSettings6)_rdpClient.AdvancedSettings7).PerformanceFlags = num;
+                _rdpClient.AdvancedSettings7.PerformanceFlags = num;
             }
             catch (Exception exception)
             {
