@@ -11,8 +11,7 @@ namespace jalnoVex.CleartextTransUtils
 		/// </summary>
 		public static string ToBase64Str(string Str)
 		{
-			byte[] result = Encoding.UTF8.GetBytes(Str);
-			return Convert.ToBase64String(result);
+			return Convert.ToBase64String(Encoding.UTF8.GetBytes(Str));
 		}
 
 
@@ -24,8 +23,7 @@ namespace jalnoVex.CleartextTransUtils
 		/// </summary>
 		public static string FromBase64Str(string Str)
 		{
-			byte[] outputb = Convert.FromBase64String(Str);
-			return Encoding.UTF8.GetString(outputb);
+			return Encoding.UTF8.GetString(Convert.FromBase64String(Str));
 		}
 
 
