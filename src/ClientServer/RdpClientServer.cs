@@ -98,7 +98,7 @@ namespace jalnoVex.ClientServer
             int num = 0;
             try
             {
-                if (rdptest0.Program.rdpParams.displayPerformance == 0)
+                if ((DisplayPerformanceEnum)rdptest0.Program.rdpParams.displayPerformance == DisplayPerformanceEnum.Auto)
                 {
                     return true;
                 }
