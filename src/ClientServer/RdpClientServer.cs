@@ -93,7 +93,7 @@ namespace jalnoVex.ClientServer
 
 
 
-        static bool InitDisplayPerformance(AxMsRdpClient7NotSafeForScripting _rdpClient)
+        static bool InitDisplayPerformance(AxMsRdpClient7NotSafeForScripting rdpClient)
         {
             int num = 0;
             try
@@ -105,13 +105,13 @@ namespace jalnoVex.ClientServer
                 switch ((DisplayPerformanceEnum)rdptest0.Program.rdpParams.displayPerformance)
                 {
                     case DisplayPerformanceEnum.High:
-                        _rdpClient.ColorDepth = 32;
+                        rdpClient.ColorDepth = 32;
                         num += 128;
                         num += 256;
                         break;
 
                     case DisplayPerformanceEnum.Low:
-                        _rdpClient.ColorDepth = 8;
+                        rdpClient.ColorDepth = 8;
                         num += 1;//禁止桌面壁纸设定  Windows 奏效：禁止桌面壁纸
                         num += 2;
                         num += 4;
@@ -121,7 +121,7 @@ namespace jalnoVex.ClientServer
                         break;
 
                     case DisplayPerformanceEnum.Middle:
-                        _rdpClient.ColorDepth = 16;
+                        rdpClient.ColorDepth = 16;
                         num += 1;
                         num += 2;
                         num += 4;
@@ -132,7 +132,7 @@ namespace jalnoVex.ClientServer
                         num += 256;
                         break;
                 }
-                _rdpClient.AdvancedSettings7.PerformanceFlags = num;
+                rdpClient.AdvancedSettings7.PerformanceFlags = num;
             }
             catch (Exception exception)
             {
@@ -142,7 +142,7 @@ namespace jalnoVex.ClientServer
             return true;
         }
 
-        private static bool InitDisKMapping(AxMsRdpClient7NotSafeForScripting _rdpClient)
+        private static bool InitDisKMapping(AxMsRdpClient7NotSafeForScripting rdpClient)
         {
             string diskStr = rdptest0.Program.rdpParams.diskMapping;
             if (string.IsNullOrWhiteSpace(diskStr))
@@ -152,13 +152,13 @@ namespace jalnoVex.ClientServer
 
             try
             {
-                string[] tr_dis = diskStr.Split('*');
-                IMsRdpDriveCollection dc = ((IMsRdpClientNonScriptable5)_rdpClient.GetOcx()).DriveCollection;
+                string[] mappedDiskChars = diskStr.Split('*');
+                IMsRdpDriveCollection dc = ((IMsRdpClientNonScriptable5)rdpClient.GetOcx()).DriveCollection;
                 for (uint counter = 0; counter < dc.DriveCount; ++counter)
                 {
                     IMsRdpDrive d = dc.get_DriveByIndex(counter);
                     string diskChar = d.Name[0].ToString();
-                    d.RedirectionState = tr_dis.Contains(diskChar);
+                    d.RedirectionState = mappedDiskChars.Contains(diskChar);
                 }
             }
             catch (Exception ex)
